@@ -139,6 +139,7 @@ public class GameManager:MonoBehaviour
 		{
 			// The level must be instantiated before the tag lookups below, because StartPos,
 			// GoodsSpawnPoint and the cameras are found by tag inside it.
+			SpawnTheme ();
 			SpawnLevels ();
 			CarSpawnPoint = GameObject.FindGameObjectWithTag ("StartPos");
 			// The camera sequence is StartCamera, then SecondCamera after 1 second, then RccCamera
@@ -425,14 +426,19 @@ public class GameManager:MonoBehaviour
 		}
 		if(BtnName == "WatchVideoBtn")
 		{
+			// A watched video resumes the run the way ContinueBtn does.
+			GameConfigs2018.mee.showAnyRewardedVideoHere (new GameConfigs2018.ONVideoCallBack ((bool result) => {
+				if (result) {
+					ButtonClickEvents ("ContinueBtn");
+				}
+			}));
 		}
 		if(BtnName == "CloseBtn")
 		{
 			WatchVideoPopup.SetActive (false);
 			LevelFailPopup.SetActive (true);
 			StartTime ();
-			// This checks for exactly 15, whereas LoadLevelComplete checks for 15 or more.
-			if (PlayerPrefs.GetInt (GameEnums.LevelsUnlocked) == 15) {
+			if (PlayerPrefs.GetInt (GameEnums.LevelsUnlocked) >= 15) {
 				LF_UnlockAllevels.SetActive (false);
 			}
 			LF_TotalScoreText.GetComponent<Text> ().text = PlayerPrefs.GetInt (GameEnums.TotalCoins).ToString();
@@ -515,7 +521,7 @@ public class GameManager:MonoBehaviour
 			PausePopup.SetActive(false);
 			LevelFailPopup.SetActive (true);
 			StartTime ();
-			if (PlayerPrefs.GetInt (GameEnums.LevelsUnlocked) == 15) {
+			if (PlayerPrefs.GetInt (GameEnums.LevelsUnlocked) >= 15) {
 				LF_UnlockAllevels.SetActive (false);
 			}
 			LF_TotalScoreText.GetComponent<Text> ().text = PlayerPrefs.GetInt (GameEnums.TotalCoins).ToString();

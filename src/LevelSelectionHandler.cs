@@ -46,6 +46,10 @@ public class LevelSelectionHandler : MonoBehaviour
 		LevelSelectionPage.SetActive (false);
 		CarSelectionPage.SetActive (true);
 		levelsContent.SetActive (false);
+		// A fresh install has no saved value; level 1 is always open.
+		if (PlayerPrefs.GetInt (GameEnums.LevelsUnlocked) == 0) {
+			PlayerPrefs.SetInt (GameEnums.LevelsUnlocked, 1);
+		}
 		LevelLockCheck ();
 		TotalCoinsText.GetComponent<Text> ().text = PlayerPrefs.GetInt (GameEnums.TotalCoins).ToString();
 		// Fifteen matches TotalLevelNo, the full level count.
@@ -69,8 +73,8 @@ public class LevelSelectionHandler : MonoBehaviour
 	{
 		levelsContent.SetActive (true);
 		levelCount = PlayerPrefs.GetInt (GameEnums.LevelsUnlocked);
-		// Levels, DummyLevelICons and inapp each need TotalLevelNo entries. An unset key unlocks
-		// nothing, so level 1 relies on a saved value of at least 1.
+		// Levels, DummyLevelICons and inapp each need TotalLevelNo entries. Start saves at least 1,
+		// so level 1 is always open.
 		for (int i = 0; i < TotalLevelNo; i++) {
 			// For example, with 3 unlocked, indexes 0, 1 and 2 become clickable and lose their
 			// lock icon and purchase overlay.
@@ -131,9 +135,8 @@ public class LevelSelectionHandler : MonoBehaviour
 	{
 		LevelToLoad = LevelNo;
 		print("level number"+LevelNo);
-		// LevelNo is used here as a 0-based index, while LevelToLoad treats the same number as
-		// 1-based.
-		if (DummyLevelICons [LevelNo].gameObject.activeInHierarchy==true)
+		// LevelNo is the 1-based level number, as in LevelIconClicked.
+		if (DummyLevelICons [LevelNo - 1].gameObject.activeInHierarchy==true)
 		{
 			print ("inapp LEVELS...............................");
 			Zenritro_IABManager.mee.BUY (1);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class cameraControl : MonoBehaviour
+{
+	public static bool SliderPulled;
+}
