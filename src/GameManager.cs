@@ -125,6 +125,7 @@ public class GameManager:MonoBehaviour
 			GameObject LevelInst = Instantiate(Levels[LevelNum-1] , Vector3.zero, Quaternion.identity) as GameObject;
 			CarSpawnPoint = GameObject.FindGameObjectWithTag("StartPos");
 			StartCamera = GameObject.FindGameObjectWithTag ("StartCamera");
+			SecondCamera = GameObject.FindGameObjectWithTag ("SecondCamera");
 			GameObject CarInstance = Instantiate (playerCars [CarNum - 1].gameObject, CarSpawnPoint.transform.position, CarSpawnPoint.transform.rotation) as GameObject;
 			CarInstance.gameObject.name = "PlayerCar";
 			GoodsSpawnPoint = GameObject.FindGameObjectWithTag ("GoodsSpawnPoint");
@@ -214,6 +215,7 @@ public class GameManager:MonoBehaviour
 	void EnableRealCamera()
 	{
 		RccCamera.SetActive (true);
+		StartCamera.SetActive (false);
 		SecondCamera.SetActive (false);
 		Debug.Log ("Camera ON");
 		StartTimer = true;
@@ -514,6 +516,7 @@ public class GameManager:MonoBehaviour
 		if(BtnName == "ResumeBtn")
 		{
 			PausePopup.SetActive(false);
+			CancelInvoke ("StopTime");
 			StartTime();
 		}
 		if(BtnName == "RetryBtn_Pause")
@@ -579,7 +582,7 @@ public class GameManager:MonoBehaviour
 			// is shown as 01:15.
 			LevelTime [LevelSelectionHandler.LevelToLoad - 1] -= Time.deltaTime;
 			float minutes = Mathf.Floor (LevelTime [LevelSelectionHandler.LevelToLoad - 1] / 60);
-			float seconds = LevelTime [LevelSelectionHandler.LevelToLoad - 1] % 60;
+			float seconds = Mathf.Floor (LevelTime [LevelSelectionHandler.LevelToLoad - 1] % 60);
 			string timerText = minutes.ToString ("00") + ":" + seconds.ToString ("00");
 			TimerText.GetComponent<Text> ().text = timerText.ToString();
 		}

@@ -146,22 +146,20 @@ public class LevelSelectionHandler : MonoBehaviour
 	{
 
 		int LevelpurchasedVal =	PlayerPrefs.GetInt (GameEnums.LevelsUnlocked);
-		// The boundary values 5, 8 and 12 fall through to the else branch and reset the scroll to
-		// the start.
 		if (LevelpurchasedVal > 3 && LevelpurchasedVal < 5) 
 		{
 			print ("greaterthan 3 lessthan 5");
 			AllLevels.GetComponent<Scrollbar> ().value = 0.2522227f;
 		}
-		else if (LevelpurchasedVal > 5 && LevelpurchasedVal < 8) 
+		else if (LevelpurchasedVal >= 5 && LevelpurchasedVal < 8) 
 		{
 			AllLevels.GetComponent<Scrollbar> ().value = 0.4309775f;
 		}
-		else if (LevelpurchasedVal > 8 && LevelpurchasedVal < 12) 
+		else if (LevelpurchasedVal >= 8 && LevelpurchasedVal < 12) 
 		{
 			AllLevels.GetComponent<Scrollbar> ().value = 0.6511315f;
 		}
-		else if (LevelpurchasedVal > 12) 
+		else if (LevelpurchasedVal >= 12) 
 		{
 			AllLevels.GetComponent<Scrollbar> ().value = 0.9422098f;
 		}

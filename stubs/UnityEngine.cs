@@ -143,6 +143,10 @@ namespace UnityEngine
 			int later = Engine.invokes.FindIndex (i => i.due > due);
 			Engine.invokes.Insert (later < 0 ? Engine.invokes.Count : later, (due, this, methodName));
 		}
+		public void CancelInvoke (string methodName)
+		{
+			Engine.invokes.RemoveAll (i => i.script == this && i.method == methodName);
+		}
 		public static void print (object message)
 		{
 			Debug.Log (message);

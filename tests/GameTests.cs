@@ -197,6 +197,8 @@ public class GameTests
 		Do ("click ResumeBtn", "wait 1");
 		Assert.Equal (1f, Time.timeScale);
 		Assert.True (TimeLeft < left);
+		Do ("click PauseBtn", "click ResumeBtn", "wait 1.1");
+		Assert.Equal (1f, Time.timeScale);
 		Do ("click PauseBtn", "click RetryBtn_Pause");
 		Assert.True (On ("LevelFailPopup"));
 		Assert.Equal ("250", TextOf ("LF_TotalScoreText"));
