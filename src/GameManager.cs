@@ -1,5 +1,4 @@
 #pragma warning disable 0618
-#pragma warning disable 0219
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -121,16 +120,16 @@ public class GameManager:MonoBehaviour
 		{
 			// Test path: ThemeNumber, LevelNum, CarNum and GoodsNum are 1-based, so 0 indexes out
 			// of range.
-			GameObject ThemeInstance = Instantiate(Themes[ThemeNumber-1].gameObject, Vector3.zero, Quaternion.identity) as GameObject;
-			GameObject LevelInst = Instantiate(Levels[LevelNum-1] , Vector3.zero, Quaternion.identity) as GameObject;
+			Instantiate(Themes[ThemeNumber-1], Vector3.zero, Quaternion.identity);
+			Instantiate(Levels[LevelNum-1] , Vector3.zero, Quaternion.identity);
 			CarSpawnPoint = GameObject.FindGameObjectWithTag("StartPos");
 			StartCamera = GameObject.FindGameObjectWithTag ("StartCamera");
 			SecondCamera = GameObject.FindGameObjectWithTag ("SecondCamera");
-			GameObject CarInstance = Instantiate (playerCars [CarNum - 1].gameObject, CarSpawnPoint.transform.position, CarSpawnPoint.transform.rotation) as GameObject;
-			CarInstance.gameObject.name = "PlayerCar";
+			GameObject CarInstance = Instantiate (playerCars [CarNum - 1], CarSpawnPoint.transform.position, CarSpawnPoint.transform.rotation);
+			CarInstance.name = "PlayerCar";
 			GoodsSpawnPoint = GameObject.FindGameObjectWithTag ("GoodsSpawnPoint");
-			GameObject GoodsInstance = Instantiate (GoodsObj [GoodsNum - 1].gameObject, GoodsSpawnPoint.transform.position, GoodsSpawnPoint.transform.rotation) as GameObject;
-			GoodsInstance.gameObject.name = "Goods";
+			GameObject GoodsInstance = Instantiate (GoodsObj [GoodsNum - 1], GoodsSpawnPoint.transform.position, GoodsSpawnPoint.transform.rotation);
+			GoodsInstance.name = "Goods";
 			// The test path skips the second camera and goes straight to the driving camera after
 			// 3.5 seconds.
 			Invoke ("EnableRealCamera", 3.5f);
@@ -232,13 +231,13 @@ public class GameManager:MonoBehaviour
 	{
 		// LevelToLoad is 1-based, so Levels needs at least as many entries as the highest level
 		// number.
-		GameObject LevelInst = Instantiate(Levels[LevelSelectionHandler.LevelToLoad-1] , Vector3.zero, Quaternion.identity) as GameObject;
+		Instantiate(Levels[LevelSelectionHandler.LevelToLoad-1] , Vector3.zero, Quaternion.identity);
 
 	}
 	void SpawnPlayerCar()
 	{
-		GameObject CarInstance = Instantiate(playerCars[CarSelectionHandler.carIndex].gameObject, CarSpawnPoint.transform.position, CarSpawnPoint.transform.rotation) as GameObject;
-		CarInstance.gameObject.name = "PlayerCar";
+		GameObject CarInstance = Instantiate(playerCars[CarSelectionHandler.carIndex], CarSpawnPoint.transform.position, CarSpawnPoint.transform.rotation);
+		CarInstance.name = "PlayerCar";
 	}
 	void ApplyTextureForPlayerCar()
 	{
@@ -263,22 +262,22 @@ public class GameManager:MonoBehaviour
 		Debug.Log ("GoodsSpawnPint::::" + GoodsSpawnPoint.transform.position);
 		// The goods prefab is picked by level number, so GoodsObj must have one entry per level,
 		// in level order.
-		GameObject GoodsInstance = Instantiate(GoodsObj[LevelSelectionHandler.LevelToLoad-1].gameObject, GoodsSpawnPoint.transform.position, GoodsSpawnPoint.transform.rotation) as GameObject;
-		GoodsInstance.gameObject.name = "Goods";
+		GameObject GoodsInstance = Instantiate(GoodsObj[LevelSelectionHandler.LevelToLoad-1], GoodsSpawnPoint.transform.position, GoodsSpawnPoint.transform.rotation);
+		GoodsInstance.name = "Goods";
 		Debug.Log("Goods Instance Spawn POsition::"+GoodsInstance.transform.position);
 	}
 	void SpawnTheme()
 	{
 		if (LevelSelectionHandler.LevelToLoad == 1 || LevelSelectionHandler.LevelToLoad == 4 || LevelSelectionHandler.LevelToLoad == 5 || LevelSelectionHandler.LevelToLoad == 9)
 		{
-			GameObject GreenThemeInstance = Instantiate (Themes [0].gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+			Instantiate (Themes [0], Vector3.zero, Quaternion.identity);
 		}
 		if (LevelSelectionHandler.LevelToLoad == 2 || LevelSelectionHandler.LevelToLoad == 6 || LevelSelectionHandler.LevelToLoad == 10)
 		{
-		    GameObject GreenThemeInstance = Instantiate(Themes[1].gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+		    Instantiate(Themes[1], Vector3.zero, Quaternion.identity);
 		}
 		if (LevelSelectionHandler.LevelToLoad == 3 || LevelSelectionHandler.LevelToLoad == 7 || LevelSelectionHandler.LevelToLoad == 8) {
-		    GameObject GreenThemeInstance = Instantiate(Themes[2].gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+		    Instantiate(Themes[2], Vector3.zero, Quaternion.identity);
 		}
 	}
 
@@ -333,7 +332,7 @@ public class GameManager:MonoBehaviour
 		Debug.Log ("watch video success:");
 
 		// A time-out resume gives the current level 30 seconds and leaves the truck where it is.
-		if (timerEnd == true) {
+		if (timerEnd) {
 			Debug.Log ("timer starts again from 30 seconds." + timerEnd + " Time.timescale is::" + Time.timeScale);
 		
 			GameObject.Find ("PlayerCar").GetComponent<Rigidbody> ().isKinematic = true;
@@ -462,7 +461,7 @@ public class GameManager:MonoBehaviour
 			WatchVideoSuccessEvent();
 
 			// lvlLc is cleared so the countdown and the crash checks run again.
-			mee.lvlLc = false;
+			lvlLc = false;
 		}
 		if(BtnName == "NextBtn")
 		{
@@ -584,14 +583,14 @@ public class GameManager:MonoBehaviour
 			float minutes = Mathf.Floor (LevelTime [LevelSelectionHandler.LevelToLoad - 1] / 60);
 			float seconds = Mathf.Floor (LevelTime [LevelSelectionHandler.LevelToLoad - 1] % 60);
 			string timerText = minutes.ToString ("00") + ":" + seconds.ToString ("00");
-			TimerText.GetComponent<Text> ().text = timerText.ToString();
+			TimerText.GetComponent<Text> ().text = timerText;
 		}
 		// lvlLc is set right away, so the time-out popup and ad fire only once.
 		if (LevelTime [LevelSelectionHandler.LevelToLoad - 1] <= 0 && !lvlLc) {
 			
 			timerEnd = true;
 
-			mee.WatchVideoPopup.SetActive (true);
+			WatchVideoPopup.SetActive (true);
 			lvlLc = true;
 			if (PlayerPrefs.GetInt (GameEnums.UnlockAllresumes) == 1) {
 				LevelFailScript.mee.SetWatchVideoBtns ();
