@@ -52,9 +52,8 @@ public class LevelSelectionHandler : MonoBehaviour
 		}
 		LevelLockCheck ();
 		TotalCoinsText.GetComponent<Text> ().text = PlayerPrefs.GetInt (GameEnums.TotalCoins).ToString();
-		// Fifteen matches TotalLevelNo, the full level count.
-		if (PlayerPrefs.GetInt (GameEnums.LevelsUnlocked) >= 15) {
-			mee.isAllLevelsUnlocked = true;
+		if (PlayerPrefs.GetInt (GameEnums.LevelsUnlocked) >= TotalLevelNo) {
+			isAllLevelsUnlocked = true;
 		}
 		SetLevelPositions ();
 		// The unlock-all purchase only starts automatically at exactly 4 unlocked levels, and only
@@ -136,7 +135,7 @@ public class LevelSelectionHandler : MonoBehaviour
 		LevelToLoad = LevelNo;
 		print("level number"+LevelNo);
 		// LevelNo is the 1-based level number, as in LevelIconClicked.
-		if (DummyLevelICons [LevelNo - 1].gameObject.activeInHierarchy==true)
+		if (DummyLevelICons [LevelNo - 1].activeInHierarchy)
 		{
 			print ("inapp LEVELS...............................");
 			Zenritro_IABManager.mee.BUY (1);
@@ -145,29 +144,29 @@ public class LevelSelectionHandler : MonoBehaviour
 	void SetLevelPositions()
 	{
 
-		int LevelpurchasedVal =	PlayerPrefs.GetInt (GameEnums.LevelsUnlocked);
-		if (LevelpurchasedVal > 3 && LevelpurchasedVal < 5) 
+		int LevelsUnlockedVal =	PlayerPrefs.GetInt (GameEnums.LevelsUnlocked);
+		if (LevelsUnlockedVal > 3 && LevelsUnlockedVal < 5) 
 		{
 			print ("greaterthan 3 lessthan 5");
-			AllLevels.GetComponent<Scrollbar> ().value = 0.2522227f;
+			AllLevels.value = 0.2522227f;
 		}
-		else if (LevelpurchasedVal >= 5 && LevelpurchasedVal < 8) 
+		else if (LevelsUnlockedVal >= 5 && LevelsUnlockedVal < 8) 
 		{
-			AllLevels.GetComponent<Scrollbar> ().value = 0.4309775f;
+			AllLevels.value = 0.4309775f;
 		}
-		else if (LevelpurchasedVal >= 8 && LevelpurchasedVal < 12) 
+		else if (LevelsUnlockedVal >= 8 && LevelsUnlockedVal < 12) 
 		{
-			AllLevels.GetComponent<Scrollbar> ().value = 0.6511315f;
+			AllLevels.value = 0.6511315f;
 		}
-		else if (LevelpurchasedVal >= 12) 
+		else if (LevelsUnlockedVal >= 12) 
 		{
-			AllLevels.GetComponent<Scrollbar> ().value = 0.9422098f;
+			AllLevels.value = 0.9422098f;
 		}
 		else 
 		{
-			AllLevels.GetComponent<Scrollbar> ().value = 0f;
+			AllLevels.value = 0f;
 		}
-		LevelpurchasedVal = 0;
+		LevelsUnlockedVal = 0;
 	}
 	public static int Lcount=1;
 

@@ -45,7 +45,6 @@ namespace UnityEngine
 			transform = new Transform { gameObject = this };
 			Engine.scene.objects.Add (this);
 		}
-		public GameObject gameObject => this;
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive (bool value)
@@ -121,7 +120,6 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
-		public T GetComponent<T> () where T : Component => gameObject.GetComponent<T> ();
 		internal Component Clone ()
 		{
 			Component clone = (Component)MemberwiseClone ();
